@@ -1,4 +1,4 @@
-using Common;
+using Installer.Common;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -233,6 +233,14 @@ namespace Installer
         /// Gets the EvnoNiaLANDALIA program version.
         /// </summary>
         public static string Version { get { return Constants.ProgramVersion; } }
+        /// <summary>
+        /// Gets the compute box firmware version the program was made for.
+        /// </summary>
+        public static string computebox_version { get { return Constants.ComputeBoxVersion; } }
+        /// <summary>
+        /// Gets the RSI version the program was made for.
+        /// </summary>
+        public static string rsisubnet_version { get { return Constants.RsiVersion; } }
 
         public static void KillLANDALIAProcess()
         {

@@ -1,4 +1,4 @@
-namespace Common
+namespace Installer.Common
 {
     using System;
     using System.Collections.Generic;
