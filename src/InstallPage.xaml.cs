@@ -126,9 +126,7 @@ namespace Installer
             }
             if (!System.Net.IPAddress.TryParse(_rsiSubnetMask, out _rsiSubnetMaskIP))
             {
-                // A mask that does not parse uses the str_subnet_mask resource, not
-                // str_ip_invalid.
-                Log = Properties.Resources.str_subnet_mask.Replace("%s", Properties.Resources.str_rsi);
+                Log = Properties.Resources.str_subnet_invalid.Replace("%s", Properties.Resources.str_rsi);
                 return false;
             }
             
