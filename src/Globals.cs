@@ -90,10 +90,13 @@ namespace Installer
                 try
                 {
                     // The value name is the file name including ".exe". Any failure, including a
-                    // null key, gives null.
-                    object v = RegAutoStart.GetValue(ServiceFileName);
-                    if (v != null)
-                        return v.ToString();
+                    // null key, gives null. The key is closed again after the read.
+                    using (var key = RegAutoStart)
+                    {
+                        object v = key.GetValue(ServiceFileName);
+                        if (v != null)
+                            return v.ToString();
+                    }
                 }
                 catch (Exception) { }
                 return null;
@@ -201,15 +204,15 @@ namespace Installer
             try
             {
                 // Resources are looked up in the assembly that called this method, not necessarily
-                // the one holding Globals. A missing resource gives a null stream, the write
-                // fails, and the check below reports false.
+                // the one holding Globals. A missing resource gives a null stream, and a file that
+                // can be neither deleted nor written keeps its old content; both report false.
                 using (Stream stream = Assembly.GetCallingAssembly().GetManifestResourceStream(fileContent))
                 using (BinaryReader reader = new BinaryReader(stream))
                 using (FileStream fs = new FileStream(outPath, FileMode.OpenOrCreate))
                 using (BinaryWriter writer = new BinaryWriter(fs))
                     writer.Write(reader.ReadBytes((int)stream.Length));
             }
-            catch (Exception) { }
+            catch (Exception) { return false; }
 
             // Success is judged from the disk: the file must exist and be non-empty. An empty
             // resource therefore counts as a failure.

@@ -205,10 +205,10 @@ namespace Installer
             {
                 XmlDocument doc = new XmlDocument();
                 doc.Load(ethConfigName);
-                // Writes the raw RSI text as entered into the first IP_NUMBER element; if the
-                // element is missing, the indexer throws and the catch below reports the save
-                // failure.
-                doc.GetElementsByTagName("IP_NUMBER")[0].InnerText = _rsiIPAddress.ToString();
+                // Writes the parsed RSI address, as config.json does, into the first IP_NUMBER
+                // element; if the element is missing, the indexer throws and the catch below
+                // reports the save failure.
+                doc.GetElementsByTagName("IP_NUMBER")[0].InnerText = _rsiIPAddressIP.ToString();
                 doc.Save(ethConfigName);
             }
             catch (Exception ex)

@@ -59,7 +59,7 @@ namespace Installer
                 bottomButtons.IsEnabled = false;
                 // The check runs on a background thread so the loading ring keeps animating while
                 // it waits.
-                var th = new Thread(checkCross3);
+                var th = new Thread(checkCross3) { IsBackground = true };
                 th.Start();
             }
         }

@@ -71,7 +71,8 @@ namespace Installer
             {
                 try
                 {
-                    Globals.RegAutoStart.DeleteValue("EvnoNiaLANDALIA.exe");
+                    using (var rega = Globals.RegAutoStart)
+                        rega.DeleteValue("EvnoNiaLANDALIA.exe");
                 }
                 catch (Exception ex)
                 {

@@ -30,34 +30,35 @@ namespace Installer
                     {
                         while (retry > 0)
                         {
-                            UdpClient udpClient = new UdpClient
+                            using (UdpClient udpClient = new UdpClient
                             {
                                 Client =
                                 {
                                     SendTimeout = 3000,
                                     ReceiveTimeout = 3000
                                 }
-                            };
-
-                            // Every message goes to UDP port 49253 on the given address.
-                            IPEndPoint point = new IPEndPoint(ipAddress, 49253);
-                            udpClient.Connect(point);
-
-                            byte[] message1 = Encoding.ASCII.GetBytes(message);
-                            udpClient.Send(message1, message1.Length);
-
-                            IPEndPoint anyIP = new IPEndPoint(IPAddress.Any, 0);
-                            byte[] buffer = udpClient.Receive(ref anyIP);
-
-                            // The request is encoded as ASCII, but the reply is decoded with the
-                            // system default code page.
-                            string rep = Encoding.Default.GetString(buffer);
-
-                            retry--;
-                            if (!String.IsNullOrWhiteSpace(rep))
+                            })
                             {
-                                retry = -1;
-                                msg = rep;
+                                // Every message goes to UDP port 49253 on the given address.
+                                IPEndPoint point = new IPEndPoint(ipAddress, 49253);
+                                udpClient.Connect(point);
+
+                                byte[] message1 = Encoding.ASCII.GetBytes(message);
+                                udpClient.Send(message1, message1.Length);
+
+                                IPEndPoint anyIP = new IPEndPoint(IPAddress.Any, 0);
+                                byte[] buffer = udpClient.Receive(ref anyIP);
+
+                                // The request is encoded as ASCII, but the reply is decoded with the
+                                // system default code page.
+                                string rep = Encoding.Default.GetString(buffer);
+
+                                retry--;
+                                if (!String.IsNullOrWhiteSpace(rep))
+                                {
+                                    retry = -1;
+                                    msg = rep;
+                                }
                             }
                         }
                     }
