@@ -195,7 +195,7 @@ namespace Installer
             // Builds the manifest resource name, e.g. "Installer" + "Assets.Scripts" +
             // "EvnoNiaFT.src" gives "Installer.Assets.Scripts.EvnoNiaFT.src". A blank internal
             // path drops the middle segment.
-            string fileContent = nameSpace + "." + (string.IsNullOrWhiteSpace(internalFilePath) ? string.Empty : internalFilePath + ".") + resourceName;
+            string manifestName = nameSpace + "." + (string.IsNullOrWhiteSpace(internalFilePath) ? string.Empty : internalFilePath + ".") + resourceName;
 
             string outPath = Path.Combine(outDirectory, resourceName);
             // FileMode.OpenOrCreate does not truncate, so a longer old file would keep its tail
@@ -206,7 +206,7 @@ namespace Installer
                 // Resources are looked up in the assembly that called this method, not necessarily
                 // the one holding Globals. A missing resource gives a null stream, and a file that
                 // can be neither deleted nor written keeps its old content; both report false.
-                using (Stream stream = Assembly.GetCallingAssembly().GetManifestResourceStream(fileContent))
+                using (Stream stream = Assembly.GetCallingAssembly().GetManifestResourceStream(manifestName))
                 using (BinaryReader reader = new BinaryReader(stream))
                 using (FileStream fs = new FileStream(outPath, FileMode.OpenOrCreate))
                 using (BinaryWriter writer = new BinaryWriter(fs))
@@ -243,7 +243,7 @@ namespace Installer
         /// <summary>
         /// Gets the RSI version the program was made for.
         /// </summary>
-        public static string rsisubnet_version { get { return Constants.RsiVersion; } }
+        public static string rsi_version { get { return Constants.RsiVersion; } }
 
         public static void KillLANDALIAProcess()
         {

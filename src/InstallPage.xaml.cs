@@ -19,7 +19,7 @@ namespace Installer
         /// Set when the control box firmware fails the version check; install still succeeds but
         /// ends with a warning sign instead of OK.
         /// </summary>
-        private bool _warningHappend = false;
+        private bool _warningHappened = false;
 
         System.Net.IPAddress _cbIPAddressIP;
         System.Net.IPAddress _rsiIPAddressIP;
@@ -83,7 +83,7 @@ namespace Installer
                 Log = Properties.Resources.str_install_completed;
                 Status = Properties.Resources.str_install_completed;
                 // cbSign is assigned directly from the worker thread, not through the Dispatcher.
-                cbSign.Sign = _warningHappend ? CustomSign.SignType.Warning : CustomSign.SignType.OK;
+                cbSign.Sign = _warningHappened ? CustomSign.SignType.Warning : CustomSign.SignType.OK;
                 // Set only on success; the failure path leaves it unchanged.
                 Globals.isSetupFinished = true;
                 this.Dispatcher.BeginInvoke(new Action(() =>
@@ -147,7 +147,7 @@ namespace Installer
             if (!Constants.isValidComputeBoxVersion(rslt.Item1))
             {
                 Log = Properties.Resources.str_version_mismatch_update.Replace("%0", rslt.Item1).Replace("%1", Globals.Version);
-                _warningHappend = true;
+                _warningHappened = true;
             }
 
             return true;

@@ -43,21 +43,21 @@ namespace Installer
                                 IPEndPoint point = new IPEndPoint(ipAddress, 49253);
                                 udpClient.Connect(point);
 
-                                byte[] message1 = Encoding.ASCII.GetBytes(message);
-                                udpClient.Send(message1, message1.Length);
+                                byte[] data = Encoding.ASCII.GetBytes(message);
+                                udpClient.Send(data, data.Length);
 
                                 IPEndPoint anyIP = new IPEndPoint(IPAddress.Any, 0);
                                 byte[] buffer = udpClient.Receive(ref anyIP);
 
                                 // The request is encoded as ASCII, but the reply is decoded with the
                                 // system default code page.
-                                string rep = Encoding.Default.GetString(buffer);
+                                string reply = Encoding.Default.GetString(buffer);
 
                                 retry--;
-                                if (!String.IsNullOrWhiteSpace(rep))
+                                if (!String.IsNullOrWhiteSpace(reply))
                                 {
                                     retry = -1;
-                                    msg = rep;
+                                    msg = reply;
                                 }
                             }
                         }
