@@ -60,7 +60,7 @@ namespace Installer
            new FileAndDirectory(){Filename = "OF_Handguide.rsi.xml", SourceDirectory = ConfigsFolder, DestinationDirectory = MainFolder},
 
            new FileAndDirectory(){Filename = "Hardcodet.Wpf.TaskbarNotification.dll", SourceDirectory = BinsFolder, DestinationDirectory = Common.Constants.ProgramDataFolderPath},
-           new FileAndDirectory(){Filename = "EvnoNiaLANDALIA.exe", SourceDirectory = BinsFolder, DestinationDirectory = Common.Constants.ProgramDataFolderPath},
+           new FileAndDirectory(){Filename = ServiceFileName, SourceDirectory = BinsFolder, DestinationDirectory = Common.Constants.ProgramDataFolderPath},
            new FileAndDirectory(){Filename = "EvnoNiaLANDALIA.exe.config", SourceDirectory = BinsFolder, DestinationDirectory = Common.Constants.ProgramDataFolderPath},
            new FileAndDirectory(){Filename = "Newtonsoft.Json.dll", SourceDirectory = BinsFolder, DestinationDirectory = Common.Constants.ProgramDataFolderPath},
            new FileAndDirectory(){Filename = "CookComputing.XmlRpcV2.dll", SourceDirectory = BinsFolder, DestinationDirectory = Common.Constants.ProgramDataFolderPath},

@@ -164,7 +164,7 @@ namespace Installer
 
             // New Directories
             foreach (var newDir in new[] {
-                "C:\\KRC\\ROBOTER\\Config\\User\\Common\\SensorInterface",
+                Globals.MainFolder,
                 "D:\\EvnoNia"
                 })
             {
@@ -200,7 +200,7 @@ namespace Installer
             }
 
             // Set IP
-            string ethConfigName = Path.Combine("C:\\KRC\\ROBOTER\\Config\\User\\Common\\SensorInterface", "OF_EthernetConfig.xml");
+            string ethConfigName = Path.Combine(Globals.MainFolder, "OF_EthernetConfig.xml");
             try
             {
                 XmlDocument doc = new XmlDocument();
@@ -246,7 +246,7 @@ namespace Installer
             {
                 // The autostart value name must match the one SelectPage.Uninstall deletes.
                 var rega = Globals.RegAutoStart;
-                rega.SetValue("EvnoNiaLANDALIA.exe", Path.Combine(Constants.ProgramDataFolderPath, "EvnoNiaLANDALIA.exe"));
+                rega.SetValue(Globals.ServiceFileName, Path.Combine(Constants.ProgramDataFolderPath, Globals.ServiceFileName));
                 rega.Close();
             }
             catch (Exception ex)
@@ -259,7 +259,7 @@ namespace Installer
             try
             {
                 Process process = new Process();
-                process.StartInfo.FileName = Path.Combine(Constants.ProgramDataFolderPath, "EvnoNiaLANDALIA.exe");
+                process.StartInfo.FileName = Path.Combine(Constants.ProgramDataFolderPath, Globals.ServiceFileName);
                 // With shell execute on, the process is launched independently and is not waited
                 // for.
                 process.StartInfo.UseShellExecute = true;

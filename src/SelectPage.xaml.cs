@@ -59,7 +59,7 @@ namespace Installer
             }
 
             // Config File
-            var jsonFile = System.IO.Path.Combine(Common.Constants.ProgramDataFolderPath, "config.json");
+            var jsonFile = Common.Constants.ConfigPath;
             if (!Globals.DeleteFile(jsonFile))
             {
                 gotError = true;
@@ -72,7 +72,7 @@ namespace Installer
                 try
                 {
                     using (var rega = Globals.RegAutoStart)
-                        rega.DeleteValue("EvnoNiaLANDALIA.exe");
+                        rega.DeleteValue(Globals.ServiceFileName);
                 }
                 catch (Exception ex)
                 {

@@ -103,7 +103,7 @@ namespace Installer.Common
                                 break;
                         }
                         deviceInfoList.Add(new DeviceInfo() { Name = deviceTypeStr, Serial = serial });
-                    };
+                    }
                     return new Tuple<string, DeviceInfo[]>(computeBoxVersion, deviceInfoList.ToArray());
                 }
                 catch (Exception) { }
