@@ -245,9 +245,8 @@ namespace Installer
             try
             {
                 // The autostart value name must match the one SelectPage.Uninstall deletes.
-                var rega = Globals.RegAutoStart;
-                rega.SetValue(Globals.ServiceFileName, Path.Combine(Constants.ProgramDataFolderPath, Globals.ServiceFileName));
-                rega.Close();
+                using (var rega = Globals.RegAutoStart)
+                    rega.SetValue(Globals.ServiceFileName, Path.Combine(Constants.ProgramDataFolderPath, Globals.ServiceFileName));
             }
             catch (Exception ex)
             {
